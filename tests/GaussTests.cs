@@ -1,0 +1,32 @@
+using CTS;
+using Xunit;
+
+namespace CTS.Tests
+{
+    public class GaussTests
+    {
+        // (118.5°E, 35°N) on central meridian 117 by the exact transverse Mercator (Krüger series).
+        const double CgcsEast = 636937.6509, CgcsNorth = 3875621.1817;
+
+        [Fact]
+        public void GaussInverseReturnsTheGeodeticPoint()
+        {
+            var p = GaussProjection.projectInverse(new Geocentric(CgcsEast, CgcsNorth), Datum.CGCS2000Datum, 117);
+            OffsetTests.AssertNear(118.5, 35, p, 1e-8);
+            // Without a central meridian the zone is read from the easting's prefix, 39 -> 117.
+            OffsetTests.AssertNear(118.5, 35, GaussProjection.projectInverse(new Geocentric(39000000 + CgcsEast, CgcsNorth), Datum.CGCS2000Datum, 0), 1e-8);
+            OffsetTests.AssertNear(118.5, 35, PCS2GCS.CGCS2000_3_Gauss_117(new Geocentric(CgcsEast, CgcsNorth)), 1e-8);
+            OffsetTests.AssertNear(118.5, 35, PCS2GCS.projection(new Geocentric(CgcsEast, CgcsNorth, 4548)), 1e-8);
+            OffsetTests.AssertNear(118.5, 35, PCS2GCS.Beijing54_Gauss_117(new Geocentric(636939.9480, 3875689.9009)), 1e-8);
+            OffsetTests.AssertNear(118.5, 35, PCS2GCS.Xian80_3_Gauss_117(new Geocentric(636937.7154, 3875622.9886)), 1e-8);
+            OffsetTests.AssertNear(116.404, 39.915, PCS2GCS.projection(new Geocentric(12958034.0045, 4853597.9876, 4326)), 1e-8);
+        }
+
+        [Fact]
+        public void ProjectionOfAnUnlistedEpsgIsNull()
+        {
+            Assert.Null(GCS2PCS.projection(new Geodetic(118.5, 35), 4326));
+            Assert.Null(PCS2GCS.projection(new Geocentric(CgcsEast, CgcsNorth, 3857)));
+        }
+    }
+}

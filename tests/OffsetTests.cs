@@ -1,0 +1,37 @@
+using CTS;
+using Xunit;
+
+namespace CTS.Tests
+{
+    public class OffsetTests
+    {
+        [Fact]
+        public void OffsetSystemsRoundTripInChina()
+        {
+            // In Beijing GCJ-02 lies about 0.00624° east and 0.00140° north of WGS-84.
+            var gcj = GCS2GCS.Wgs84toGcj02(116.404, 39.915);
+            Assert.Equal(116.404 + 0.00624, gcj.L, 1e-5);
+            Assert.Equal(39.915 + 0.00140, gcj.B, 1e-5);
+            AssertNear(116.404, 39.915, GCS2GCS.Gcj02toWgs84(gcj.L, gcj.B), 1e-5);
+
+            var bd = GCS2GCS.Gcj02toBd09(gcj.L, gcj.B);
+            AssertNear(gcj.L, gcj.B, GCS2GCS.Bd09toGcj02(bd.L, bd.B), 1e-5);
+            var bdFromWgs = GCS2GCS.Wgs84toBd09(116.404, 39.915);
+            Assert.True(bdFromWgs.equals(bd));
+            AssertNear(116.404, 39.915, GCS2GCS.Bd09toWgs84(bdFromWgs.L, bdFromWgs.B), 2e-5);
+        }
+
+        [Fact]
+        public void Gcj02LeavesPointsOutsideChinaUnchanged()
+        {
+            Assert.True(GCS2GCS.Wgs84toGcj02(2.35, 48.85).equals(new Geodetic(2.35, 48.85)));
+            Assert.True(GCS2GCS.Gcj02toWgs84(2.35, 48.85).equals(new Geodetic(2.35, 48.85)));
+        }
+
+        internal static void AssertNear(double lon, double lat, Geodetic actual, double tolerance)
+        {
+            Assert.Equal(lon, actual.L, tolerance);
+            Assert.Equal(lat, actual.B, tolerance);
+        }
+    }
+}
