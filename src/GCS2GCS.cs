@@ -75,9 +75,6 @@ namespace CTS
         //Bd09ToGcj02  从百度坐标系转高德坐标系 
         // 百度坐标系转火星坐 
         private const double x_PI = 52.35987755982988; //3.14159265358979324 * 3000.0 / 180.0
-        /// <summary>
-        /// The BD-09 conversions use this constant, not x_PI, in their perturbation terms.
-        /// </summary>
         private const double PI = 3.1415926535897932384626;
         /// <summary>
         /// 百度坐标系(BD-09)转火星坐标系(GCJ-02)
@@ -93,9 +90,9 @@ namespace CTS
             double lat_temp = lat - 0.0060;
 
             double z = Math.Sqrt(lon_temp * lon_temp + lat_temp * lat_temp) -
-                 0.00002 * Math.Sin(lat_temp * PI);
+                 0.00002 * Math.Sin(lat_temp * x_PI);
             double theta = Math.Atan2(lat_temp, lon_temp) -
-                0.000003 * Math.Cos(lon_temp * PI);
+                0.000003 * Math.Cos(lon_temp * x_PI);
             double gg_lon = z * Math.Cos(theta);
             double gg_lat = z * Math.Sin(theta);
 
@@ -109,9 +106,9 @@ namespace CTS
         {
             // This is the exact reverse of Bd09toGcj02: it perturbs in polar form, then adds the
             // fixed shift last.
-            double z = Math.Sqrt(lon * lon + lat * lat) + 0.00002 * Math.Sin(lat * PI);
+            double z = Math.Sqrt(lon * lon + lat * lat) + 0.00002 * Math.Sin(lat * x_PI);
 
-            double theta = Math.Atan2(lat, lon) + 0.000003 * Math.Cos(lon * PI);
+            double theta = Math.Atan2(lat, lon) + 0.000003 * Math.Cos(lon * x_PI);
 
             double bd_lon = z * Math.Cos(theta) + 0.0065;
 

@@ -276,9 +276,7 @@ namespace CTS
                     double x = blh.L * 20037508.34 / 180;
                     double y = Math.Log(Math.Tan((90 + blh.B) * Math.PI / 360)) / (Math.PI / 180);
                     y = y * 20037508.34 / 180;
-                    // Arguments go in as (y, x), so X receives the northing and Y the easting
-                    // here. This is the reverse of Wgs84ToWebMercator.
-                    XY = new Geocentric(y, x);
+                    XY = new Geocentric(x, y);
                     break;
                 default: break;
             }

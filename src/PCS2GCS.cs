@@ -13,9 +13,9 @@ namespace CTS
     {
         /*
         * 平面转经纬度
-        * 将Web Mercator投影下的平面坐标(x, y)转换为WGS1984椭球系下的经纬度，返回经度(度)
+        * 将Web Mercator投影下的平面坐标(x, y)转换为WGS1984椭球系下的经纬度，返回{经度, 纬度}(度)
         */
-        public static double WebMercatorToWgs84(double x, double y)
+        public static double[] WebMercatorToWgs84(double x, double y)
         {
             double L = 0;
             double B = 0;
@@ -29,7 +29,7 @@ namespace CTS
             // tends toward ±90 without reaching it.
             B = 180 / Math.PI * (2 * Math.Atan(Math.Exp(B * Math.PI / 180)) - Math.PI / 2);
             double[] GCSpoint = { L, B };
-            return L;
+            return GCSpoint;
         }
 
         /*
@@ -55,11 +55,11 @@ namespace CTS
             double L = 0;
             double B = 0;
 
-            L = y / 20037508.34 * 180;
-            B = x / 20037508.34 * 180;
+            L = x / 20037508.34 * 180;
+            B = y / 20037508.34 * 180;
             B = 180 / Math.PI * (2 * Math.Atan(Math.Exp(B * Math.PI / 180)) - Math.PI / 2);
 
-            return new Geodetic(B, L);
+            return new Geodetic(L, B);
         }
 
         /// <summary>

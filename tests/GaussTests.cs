@@ -23,6 +23,14 @@ namespace CTS.Tests
         }
 
         [Fact]
+        public void ProjectionTo3857PutsTheEastingInX()
+        {
+            var xy = GCS2PCS.projection(new Geodetic(116.404, 39.915), 3857);
+            Assert.Equal(12958034.0045, xy.X, 1e-3);
+            Assert.Equal(4853597.9876, xy.Y, 1e-3);
+        }
+
+        [Fact]
         public void ProjectionOfAnUnlistedEpsgIsNull()
         {
             Assert.Null(GCS2PCS.projection(new Geodetic(118.5, 35), 4326));

@@ -28,6 +28,29 @@ namespace CTS.Tests
             Assert.True(GCS2GCS.Gcj02toWgs84(2.35, 48.85).equals(new Geodetic(2.35, 48.85)));
         }
 
+        [Fact]
+        public void Bd09UsesItsOwnPerturbationConstant()
+        {
+            AssertNear(116.39762729, 39.90865674, GCS2GCS.Bd09toGcj02(116.404, 39.915), 1e-7);
+            AssertNear(116.404, 39.915, GCS2GCS.Gcj02toBd09(116.39762729, 39.90865674), 1e-6);
+        }
+
+        [Fact]
+        public void WebMercatorRoundTripsEachSystem()
+        {
+            var m = GCS2PCS.Wgs84ToWebMercator(116.404, 39.915);
+            Assert.Equal(12958034.0045, m.X, 1e-3);
+            Assert.Equal(4853597.9876, m.Y, 1e-3);
+            double[] wgs = PCS2GCS.WebMercatorToWgs84(m.X, m.Y);
+            Assert.Equal(116.404, wgs[0], 1e-9);
+            Assert.Equal(39.915, wgs[1], 1e-9);
+
+            m = GCS2PCS.Gcj02ToWebMercator(116.41, 39.92);
+            AssertNear(116.41, 39.92, PCS2GCS.WebMercatorToGcj02(m.X, m.Y), 1e-9);
+            m = GCS2PCS.Bd09ToWebMercator(116.404, 39.915);
+            AssertNear(116.404, 39.915, PCS2GCS.WebMercatorToBd09(m.X, m.Y), 1e-9);
+        }
+
         internal static void AssertNear(double lon, double lat, Geodetic actual, double tolerance)
         {
             Assert.Equal(lon, actual.L, tolerance);
