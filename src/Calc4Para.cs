@@ -64,10 +64,10 @@ namespace CTS
 
             forPara.deltaX = matX[2, 0];
             forPara.deltaY = matX[3, 0];
-            // With a = s cos(Ax) and b = s sin(Ax), the rotation is atan(b / a) and the scale is b
-            // / sin(Ax).
+            // With a = s cos(Ax) and b = s sin(Ax), the rotation is atan(b / a) and the scale is a
+            // / cos(Ax), which also holds when there is no rotation.
             forPara.Ax = Math.Atan(matX[1, 0] / matX[0, 0]);
-            forPara.scale = matX[1, 0] / Math.Sin(forPara.Ax);
+            forPara.scale = matX[0, 0] / Math.Cos(forPara.Ax);
 
             System.Collections.Generic.List<Geocentric> tempPointOut = new System.Collections.Generic.List<Geocentric>();
 

@@ -48,9 +48,10 @@ namespace CTS
 
         public static double Dms2Dec(double dms)
         {
-            // Input is packed ddd.mmss: 120.3036 gives 120 + 30/60 + 36/3600 = 120.51.
+            // Input is packed ddd.mmss: 120.3036 gives 120 + 30/60 + 36/3600 = 120.51. The minutes
+            // are rounded to 1e-8 before truncating, as (120.30 - 120) * 100 is 29.9999... in double.
             int fs = (int)dms;
-            int fm = (int)((dms - fs) * 100);
+            int fm = (int)Math.Round((dms - fs) * 100, 8);
             double fmq = (((dms - fs) * 100) - fm) * 100;
             double dec = fs * 1.0 + fm * 1.0 / 60 + fmq / 3600;
 

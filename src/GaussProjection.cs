@@ -51,7 +51,7 @@ namespace CTS
 
 
             e2 = datum.E2;
-            double e12 = e2 * (1 - e2);
+            double e12 = e2 / (1 - e2);
 
             // N is the prime-vertical radius of curvature at latitude B.
             N = a / Math.Sqrt(1 - e2 * Math.Sin(B) * Math.Sin(B));
@@ -128,7 +128,7 @@ namespace CTS
 
 
             e2 = datum.E2;
-            double e12 = e2 * (1 - e2);
+            double e12 = e2 / (1 - e2);
 
             N = a / Math.Sqrt(1 - e2 * Math.Sin(B) * Math.Sin(B));
 

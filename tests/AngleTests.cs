@@ -15,6 +15,13 @@ namespace CTS.Tests
         }
 
         [Fact]
+        public void Dms2DecReadsWholeMinutesAsWritten()
+        {
+            Assert.Equal(120.5, D2DmsConverter.Dms2Dec(120.30), 1e-9);
+            Assert.Equal(30.25, D2DmsConverter.Dms2Dec(30.15), 1e-9);
+        }
+
+        [Fact]
         public void Dms2DGivesZeroWhenAMarkIsMissing()
         {
             Assert.Equal(0.0, D2DmsConverter.Dms2D("120°30′36"));

@@ -9,6 +9,30 @@ namespace CTS.Tests
         const double CgcsEast = 636937.6509, CgcsNorth = 3875621.1817;
 
         [Fact]
+        public void GaussProjectionGivesTheTransverseMercatorPoint()
+        {
+            var p = new Geodetic(118.5, 35);
+            var xy = GaussProjection.project(p, Datum.CGCS2000Datum, 117);
+            Assert.Equal(CgcsEast, xy.X, 2e-4);
+            Assert.Equal(CgcsNorth, xy.Y, 2e-4);
+            var back = GaussProjection.projectInverse(xy, Datum.CGCS2000Datum, 117);
+            OffsetTests.AssertNear(118.5, 35, back, 1e-9);
+
+            AssertSame(xy, GCS2PCS.CGCS2000_3_Gauss_117(p));
+            AssertSame(xy, GCS2PCS.projection(p, 4548));
+            // Without a central meridian the nearest multiple of 3 is taken: 118.4 -> 117.
+            var q = new Geodetic(118.4, 35);
+            AssertSame(GaussProjection.project(q, Datum.CGCS2000Datum, 117), GaussProjection.project(q, Datum.CGCS2000Datum));
+
+            xy = GCS2PCS.Beijing54_Gauss_117(p);
+            Assert.Equal(636939.9480, xy.X, 2e-4);
+            Assert.Equal(3875689.9009, xy.Y, 2e-4);
+            xy = GCS2PCS.Xian80_3_Gauss_117(p);
+            Assert.Equal(636937.7154, xy.X, 2e-4);
+            Assert.Equal(3875622.9886, xy.Y, 2e-4);
+        }
+
+        [Fact]
         public void GaussInverseReturnsTheGeodeticPoint()
         {
             var p = GaussProjection.projectInverse(new Geocentric(CgcsEast, CgcsNorth), Datum.CGCS2000Datum, 117);
@@ -35,6 +59,12 @@ namespace CTS.Tests
         {
             Assert.Null(GCS2PCS.projection(new Geodetic(118.5, 35), 4326));
             Assert.Null(PCS2GCS.projection(new Geocentric(CgcsEast, CgcsNorth, 3857)));
+        }
+
+        static void AssertSame(Geocentric expected, Geocentric actual)
+        {
+            Assert.Equal(expected.X, actual.X, 1e-9);
+            Assert.Equal(expected.Y, actual.Y, 1e-9);
         }
     }
 }

@@ -37,6 +37,16 @@ namespace CTS.Tests
         }
 
         [Fact]
+        public void FourParaFitOfAPureShiftHasUnitScale()
+        {
+            var fit = Calc4Para.CalcFourPara(Plane, Plane.Select(p => new Geocentric(p.X + 10, p.Y + 20)).ToList(), out double rms);
+            Assert.Equal(10, fit.deltaX, 1e-9);
+            Assert.Equal(20, fit.deltaY, 1e-9);
+            Assert.Equal(1, fit.scale, 1e-12);
+            Assert.Equal(0, rms, 1e-9);
+        }
+
+        [Fact]
         public void FitsOnTooFewPointsAreSingular()
         {
             Assert.Throws<MatrixDeterminentZero>(() => Calc4Para.CalcFourPara(
