@@ -1,5 +1,6 @@
 using CTS;
 using Xunit;
+using static CTS.Tests.Assertions;
 
 namespace CTS.Tests
 {
@@ -16,13 +17,13 @@ namespace CTS.Tests
             Assert.Equal(CgcsEast, xy.X, 2e-4);
             Assert.Equal(CgcsNorth, xy.Y, 2e-4);
             var back = GaussProjection.projectInverse(xy, Datum.CGCS2000Datum, 117);
-            OffsetTests.AssertNear(118.5, 35, back, 1e-9);
+            AssertNear(118.5, 35, back, 1e-9);
 
-            AssertSame(xy, GCS2PCS.CGCS2000_3_Gauss_117(p));
-            AssertSame(xy, GCS2PCS.projection(p, 4548));
+            AssertSame(xy, GCS2PCS.CGCS2000_3_Gauss_117(p), 1e-9);
+            AssertSame(xy, GCS2PCS.projection(p, 4548), 1e-9);
             // Without a central meridian the nearest multiple of 3 is taken: 118.4 -> 117.
             var q = new Geodetic(118.4, 35);
-            AssertSame(GaussProjection.project(q, Datum.CGCS2000Datum, 117), GaussProjection.project(q, Datum.CGCS2000Datum));
+            AssertSame(GaussProjection.project(q, Datum.CGCS2000Datum, 117), GaussProjection.project(q, Datum.CGCS2000Datum), 1e-9);
 
             xy = GCS2PCS.Beijing54_Gauss_117(p);
             Assert.Equal(636939.9480, xy.X, 2e-4);
@@ -36,14 +37,14 @@ namespace CTS.Tests
         public void GaussInverseReturnsTheGeodeticPoint()
         {
             var p = GaussProjection.projectInverse(new Geocentric(CgcsEast, CgcsNorth), Datum.CGCS2000Datum, 117);
-            OffsetTests.AssertNear(118.5, 35, p, 1e-8);
+            AssertNear(118.5, 35, p, 1e-8);
             // Without a central meridian the zone is read from the easting's prefix, 39 -> 117.
-            OffsetTests.AssertNear(118.5, 35, GaussProjection.projectInverse(new Geocentric(39000000 + CgcsEast, CgcsNorth), Datum.CGCS2000Datum, 0), 1e-8);
-            OffsetTests.AssertNear(118.5, 35, PCS2GCS.CGCS2000_3_Gauss_117(new Geocentric(CgcsEast, CgcsNorth)), 1e-8);
-            OffsetTests.AssertNear(118.5, 35, PCS2GCS.projection(new Geocentric(CgcsEast, CgcsNorth, 4548)), 1e-8);
-            OffsetTests.AssertNear(118.5, 35, PCS2GCS.Beijing54_Gauss_117(new Geocentric(636939.9480, 3875689.9009)), 1e-8);
-            OffsetTests.AssertNear(118.5, 35, PCS2GCS.Xian80_3_Gauss_117(new Geocentric(636937.7154, 3875622.9886)), 1e-8);
-            OffsetTests.AssertNear(116.404, 39.915, PCS2GCS.projection(new Geocentric(12958034.0045, 4853597.9876, 4326)), 1e-8);
+            AssertNear(118.5, 35, GaussProjection.projectInverse(new Geocentric(39000000 + CgcsEast, CgcsNorth), Datum.CGCS2000Datum, 0), 1e-8);
+            AssertNear(118.5, 35, PCS2GCS.CGCS2000_3_Gauss_117(new Geocentric(CgcsEast, CgcsNorth)), 1e-8);
+            AssertNear(118.5, 35, PCS2GCS.projection(new Geocentric(CgcsEast, CgcsNorth, 4548)), 1e-8);
+            AssertNear(118.5, 35, PCS2GCS.Beijing54_Gauss_117(new Geocentric(636939.9480, 3875689.9009)), 1e-8);
+            AssertNear(118.5, 35, PCS2GCS.Xian80_3_Gauss_117(new Geocentric(636937.7154, 3875622.9886)), 1e-8);
+            AssertNear(116.404, 39.915, PCS2GCS.projection(new Geocentric(12958034.0045, 4853597.9876, 4326)), 1e-8);
         }
 
         [Fact]
@@ -59,12 +60,6 @@ namespace CTS.Tests
         {
             Assert.Null(GCS2PCS.projection(new Geodetic(118.5, 35), 4326));
             Assert.Null(PCS2GCS.projection(new Geocentric(CgcsEast, CgcsNorth, 3857)));
-        }
-
-        static void AssertSame(Geocentric expected, Geocentric actual)
-        {
-            Assert.Equal(expected.X, actual.X, 1e-9);
-            Assert.Equal(expected.Y, actual.Y, 1e-9);
         }
     }
 }

@@ -1,5 +1,6 @@
 using CTS;
 using Xunit;
+using static CTS.Tests.Assertions;
 
 namespace CTS.Tests
 {
@@ -49,12 +50,6 @@ namespace CTS.Tests
             AssertNear(116.41, 39.92, PCS2GCS.WebMercatorToGcj02(m.X, m.Y), 1e-9);
             m = GCS2PCS.Bd09ToWebMercator(116.404, 39.915);
             AssertNear(116.404, 39.915, PCS2GCS.WebMercatorToBd09(m.X, m.Y), 1e-9);
-        }
-
-        internal static void AssertNear(double lon, double lat, Geodetic actual, double tolerance)
-        {
-            Assert.Equal(lon, actual.L, tolerance);
-            Assert.Equal(lat, actual.B, tolerance);
         }
     }
 }

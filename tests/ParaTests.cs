@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CTS;
 using Xunit;
+using static CTS.Tests.Assertions;
 
 namespace CTS.Tests
 {
@@ -93,10 +94,10 @@ namespace CTS.Tests
             var seconds = new SevenPara(Para.deltaX, Para.deltaY, Para.deltaZ, Para.Ax * sec, Para.Ay * sec, Para.Az * sec, Para.scale * 1e6);
             var negated = new SevenPara(Para.deltaX, Para.deltaY, Para.deltaZ, -Para.Ax, -Para.Ay, -Para.Az, Para.scale);
 
-            AssertSame(expected, Calc7Para.BursaWolf(x, Para, 0, 0));
-            AssertSame(expected, Calc7Para.BursaWolf(x, seconds, 0, 1));
-            AssertSame(expected, Calc7Para.BursaWolf(x, negated, 1, 0));
-            AssertSame(expected, Calc7Para.BursaWolf(x, Calc7Para.SevenParaAdaptProj4(Para), 1, 1));
+            AssertSame(expected, Calc7Para.BursaWolf(x, Para, 0, 0), 1e-6);
+            AssertSame(expected, Calc7Para.BursaWolf(x, seconds, 0, 1), 1e-6);
+            AssertSame(expected, Calc7Para.BursaWolf(x, negated, 1, 0), 1e-6);
+            AssertSame(expected, Calc7Para.BursaWolf(x, Calc7Para.SevenParaAdaptProj4(Para), 1, 1), 1e-6);
         }
 
         static void AssertClose(SevenPara expected, SevenPara actual)
@@ -108,13 +109,6 @@ namespace CTS.Tests
             Assert.Equal(expected.Ay, actual.Ay, 1e-8);
             Assert.Equal(expected.Az, actual.Az, 1e-8);
             Assert.Equal(expected.scale, actual.scale, 1e-8);
-        }
-
-        static void AssertSame(Geocentric expected, Geocentric actual)
-        {
-            Assert.Equal(expected.X, actual.X, 1e-6);
-            Assert.Equal(expected.Y, actual.Y, 1e-6);
-            Assert.Equal(expected.Z, actual.Z, 1e-6);
         }
     }
 }
