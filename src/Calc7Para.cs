@@ -116,14 +116,15 @@ namespace CTS
             }
             //待定基线的点之中误差
             rms = 0;
-            // Only the horizontal components X and Y enter this error; Z residuals are ignored.
+            // All three residual components X, Y and Z enter this error.
             for (int itemp = 0; itemp < targetXYZ.Count; itemp++)
             {
-                double dX, dY;
+                double dX, dY, dZ;
                 dX = targetXYZ[itemp].X - BW_GeocentricXYZ[itemp].X;
                 dY = targetXYZ[itemp].Y - BW_GeocentricXYZ[itemp].Y;
+                dZ = targetXYZ[itemp].Z - BW_GeocentricXYZ[itemp].Z;
                 //单点位置差
-                double dP = Math.Sqrt((Math.Pow(dX, 2) + Math.Pow(dY, 2)) / 2);
+                double dP = Math.Sqrt((Math.Pow(dX, 2) + Math.Pow(dY, 2) + Math.Pow(dZ, 2)) / 3);
                 //所有点位置差和
                 rms = rms + dP;
             }

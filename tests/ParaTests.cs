@@ -62,6 +62,14 @@ namespace CTS.Tests
             AssertClose(Para, fit);
             Assert.True(rms < 1e-3);
 
+            // The point error takes the Z residual too, here of a height error at one point.
+            var target = source.Select(p => Calc7Para.BursaWolf(p, Para)).ToList();
+            target[0].Z += 0.3;
+            fit = Calc7Para.GeocentricCalc7Para(source, target, out rms);
+            double expected = source.Select(p => Calc7Para.BursaWolf(p, fit)).Select((r, i) => Math.Sqrt(
+                (Math.Pow(target[i].X - r.X, 2) + Math.Pow(target[i].Y - r.Y, 2) + Math.Pow(target[i].Z - r.Z, 2)) / 3)).Average();
+            Assert.Equal(expected, rms, 1e-9);
+
             var pairs = new (Func<List<Geodetic>, List<Geodetic>, SevenPara> fit, Func<Geodetic, SevenPara, Geodetic> trans)[]
             {
                 (Calc7Para.Wgs84toXian80, GCS2GCS.Wgs84toXian80), (Calc7Para.Xian80toWgs84, GCS2GCS.Xian80toWgs84),
