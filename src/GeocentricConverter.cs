@@ -47,8 +47,9 @@ namespace CTS
                 if (Math.Abs(lat - latTemp) < 0.0000000001) break;
                 latTemp = lat;
             }
-            // Uses latTemp, which agrees with lat within the loop tolerance.
-            double H = Z / Math.Sin(latTemp) - N * (1 - ee);
+            // Uses latTemp, which agrees with lat within the loop tolerance. This form of H also
+            // holds on the equator, where Z / sin(B) is 0 / 0.
+            double H = Math.Sqrt(X * X + Y * Y) * Math.Cos(latTemp) + Z * Math.Sin(latTemp) - N * (1 - ee * Math.Sin(latTemp) * Math.Sin(latTemp));
             double B = (latTemp * 180) / Math.PI;
 
             return new Geodetic(lon, B, H);

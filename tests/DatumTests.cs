@@ -19,6 +19,8 @@ namespace CTS.Tests
                 Assert.Equal(116.4, back.L, 1e-9);
                 Assert.Equal(39.9, back.B, 1e-9);
                 Assert.Equal(50, back.H, 1e-3);
+                // On the equator Z is 0 and the height still comes back.
+                Assert.Equal(50, GeocentricConverter.Geocentric2Geodetic(GeocentricConverter.Geodetic2Geocentric(new Geodetic(100, 0, 50), datums[i]), datums[i]).H, 1e-3);
             }
         }
 
