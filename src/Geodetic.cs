@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace CTS
 {
@@ -55,8 +56,8 @@ namespace CTS
         public string ExportToWkt()
         {
             // Order is longitude then latitude, as WKT and GeoJSON require. ToString uses the
-            // current culture.
-            return "POINT(" + this.L.ToString() + " " + _b.ToString() + ")";
+            // invariant culture, so the decimal separator is always a point.
+            return "POINT(" + this.L.ToString(CultureInfo.InvariantCulture) + " " + _b.ToString(CultureInfo.InvariantCulture) + ")";
         }
 
          /// <summary>
@@ -65,8 +66,8 @@ namespace CTS
         public string ExportToJson()
         {
             string json = "{\"type\":\"Feature\",\"properties\":{ },\"geometry\":{ \"type\":\"Point\",\"coordinates\":[" +
-                Convert.ToDouble(this.L).ToString() + "," +
-                Convert.ToDouble(this._b).ToString()
+                Convert.ToDouble(this.L).ToString(CultureInfo.InvariantCulture) + "," +
+                Convert.ToDouble(this._b).ToString(CultureInfo.InvariantCulture)
                 + "] }}";
             return json;
         }

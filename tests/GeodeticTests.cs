@@ -1,3 +1,4 @@
+using System.Globalization;
 using CTS;
 using Xunit;
 
@@ -11,6 +12,15 @@ namespace CTS.Tests
             var p = new Geodetic(116.5, 39.25, double.NaN);
             Assert.Equal("POINT(116.5 39.25)", p.ExportToWkt());
             Assert.Contains("\"coordinates\":[116.5,39.25]", p.ExportToJson());
+            // WKT and GeoJSON keep the decimal point under a culture that writes a comma.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("POINT(116.5 39.25)", p.ExportToWkt());
+                Assert.Contains("\"coordinates\":[116.5,39.25]", p.ExportToJson());
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
             Assert.True(p.hasValidBandLOrdinates());
             Assert.False(new Geodetic(116.5, double.NaN).hasValidBandLOrdinates());
             Assert.True(p.equals(new Geodetic(116.5, 39.25, 7)));
