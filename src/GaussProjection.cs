@@ -74,9 +74,9 @@ namespace CTS
 
             z = H;
            
-            // The 500000 false easting is added after the series and no zone prefix is added. The
-            // result is the easting within the zone only.
-            y = y + 500000;//东偏500000
+            // The 500000 false easting is added after the series. A zone prefix FID * 1000000 is
+            // added only when the zone came from L (lon 0), so projectInverse can read it back.
+            y = y + 500000 + (Math.Abs(lon - 0.0) < 1e-6 ? FID * 1000000L : 0);//东偏500000
 
             // The result is ordered (easting, northing, height).
             return new Geocentric(y, x, z);
@@ -216,7 +216,7 @@ namespace CTS
             // This gives longitude in radians as the central meridian plus a series in N divided
             // by cos Bf. It is converted back to degrees below.
             x = lon0 + (N - (1 + 2 * e1Squa + milcur) * N * N * N / 6 + (5 - 2 * milcur + 28 * e1Squa - 3 * milcur * milcur + 8 * ee + 24 * e1Squa * e1Squa) * N * N * N * N * N / 120) / Math.Cos(Bf);
-            y = Bf - M * Math.Tan(Bf) / R * (N * N / 2 - (5 + 3 * e1Squa + 10 * milcur - 4 * milcur * milcur - 9 * ee) * N * N * N * N / 24 + (61 + 90 * e1Squa + 298 * milcur + 45 * e1Squa * e1Squa - 256 * ee - 3 * milcur * milcur) * N * N * N * N * N * N / 720);
+            y = Bf - M * Math.Tan(Bf) / R * (N * N / 2 - (5 + 3 * e1Squa + 10 * milcur - 4 * milcur * milcur - 9 * ee) * N * N * N * N / 24 + (61 + 90 * e1Squa + 298 * milcur + 45 * e1Squa * e1Squa - 252 * ee - 3 * milcur * milcur) * N * N * N * N * N * N / 720);
 
             x = x * 180.0 / Math.PI;
             y = y * 180.0 / Math.PI;
