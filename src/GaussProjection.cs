@@ -35,11 +35,13 @@ namespace CTS
             FID = (int)((L - 1.5) / strip + 1);//根据经度确定带号
 
             double lon0 = lon;
+            double falseeast = 500000;
       
             //未给出中央经线时按带号计算------------------------------------
             if (Math.Abs(lon - 0.0) < 1e-6)
             {
                 lon0 = FID * strip;
+                falseeast = FID * 1000000L + 500000L;
             }
 
             //利用带宽计算中央经线----------------------------------
@@ -74,9 +76,9 @@ namespace CTS
 
             z = H;
            
-            // The 500000 false easting is added after the series. A zone prefix FID * 1000000 is
-            // added only when the zone came from L (lon 0), so projectInverse can read it back.
-            y = y + 500000 + (Math.Abs(lon - 0.0) < 1e-6 ? FID * 1000000L : 0);//东偏500000
+            // The 500000 false easting is added after the series. It carries the zone prefix FID *
+            // 1000000 only when the zone came from L (lon 0), so projectInverse can read it back.
+            y = y + falseeast;//东偏500000
 
             // The result is ordered (easting, northing, height).
             return new Geocentric(y, x, z);
