@@ -97,11 +97,11 @@ namespace CTS
             // s is the scale factor. Together with Ax it rebuilds the a and b coefficients of the
             // fitted model.
             double s = forPara.scale;
-            double a = (double)(s * Math.Cos(forPara.Ax));
-            double b = (double)(s * Math.Sin(forPara.Ax));
+            double a = s * Math.Cos(forPara.Ax);
+            double b = s * Math.Sin(forPara.Ax);
             Geocentric tempPt = new Geocentric();
-            tempPt.X = (double)(forPara.deltaX + a * aPtSource.X + b * aPtSource.Y);
-            tempPt.Y = (double)(forPara.deltaY + a * aPtSource.Y - b * aPtSource.X);
+            tempPt.X = forPara.deltaX + a * aPtSource.X + b * aPtSource.Y;
+            tempPt.Y = forPara.deltaY + a * aPtSource.Y - b * aPtSource.X;
             // Height is passed through unchanged, because the model is planar only.
             tempPt.Z = aPtSource.Z;
             return tempPt;

@@ -66,8 +66,8 @@ namespace CTS
         public string ExportToJson()
         {
             string json = "{\"type\":\"Feature\",\"properties\":{ },\"geometry\":{ \"type\":\"Point\",\"coordinates\":[" +
-                Convert.ToDouble(this.L).ToString(CultureInfo.InvariantCulture) + "," +
-                Convert.ToDouble(this._b).ToString(CultureInfo.InvariantCulture)
+                this.L.ToString(CultureInfo.InvariantCulture) + "," +
+                this._b.ToString(CultureInfo.InvariantCulture)
                 + "] }}";
             return json;
         }
