@@ -194,7 +194,7 @@ namespace CTS
             e1 = (1 - Math.Sqrt(1 - e2)) / (1 + Math.Sqrt(1 - e2));
 
             double ee = e2 / (1 - e2);
-            double M, N, e1Squa, milcur;
+            double M, N, t2squa, n2squa;
 
             double y0 = dy;
 
@@ -202,10 +202,10 @@ namespace CTS
             // coefficient. Bf below refines it into the footpoint latitude.
             double B0 = y0 / (a * (1 - e2 / 4 - 3 * e2 * e2 / 64 - 5 * e2 * e2 * e2 / 256));
             double Bf = B0 + (3 * e1 / 2 - 27 * e1 * e1 * e1 / 32) * Math.Sin(2 * B0) + (21 * e1 * e1 / 16 - 55 * e1 * e1 * e1 * e1 / 32) * Math.Sin(4 * B0) + (151 * e1 * e1 * e1 / 96) * Math.Sin(6 * B0) + 1097 * e1 * e1 * e1 * e1 / 512 * Math.Sin(8 * B0);
-            milcur = ee * Math.Cos(Bf) * Math.Cos(Bf);
+            n2squa = ee * Math.Cos(Bf) * Math.Cos(Bf);
           
 
-            e1Squa = Math.Tan(Bf) * Math.Tan(Bf);
+            t2squa = Math.Tan(Bf) * Math.Tan(Bf);
             M = a / Math.Sqrt(1 - e2 * Math.Sin(Bf) * Math.Sin(Bf));
             // R is the meridian radius of curvature, a(1-e2) / W^3, where W = sqrt(1 - e2 sin^2
             // Bf).
@@ -217,8 +217,8 @@ namespace CTS
 
             // This gives longitude in radians as the central meridian plus a series in N divided
             // by cos Bf. It is converted back to degrees below.
-            x = lon0 + (N - (1 + 2 * e1Squa + milcur) * N * N * N / 6 + (5 - 2 * milcur + 28 * e1Squa - 3 * milcur * milcur + 8 * ee + 24 * e1Squa * e1Squa) * N * N * N * N * N / 120) / Math.Cos(Bf);
-            y = Bf - M * Math.Tan(Bf) / R * (N * N / 2 - (5 + 3 * e1Squa + 10 * milcur - 4 * milcur * milcur - 9 * ee) * N * N * N * N / 24 + (61 + 90 * e1Squa + 298 * milcur + 45 * e1Squa * e1Squa - 252 * ee - 3 * milcur * milcur) * N * N * N * N * N * N / 720);
+            x = lon0 + (N - (1 + 2 * t2squa + n2squa) * N * N * N / 6 + (5 - 2 * n2squa + 28 * t2squa - 3 * n2squa * n2squa + 8 * ee + 24 * t2squa * t2squa) * N * N * N * N * N / 120) / Math.Cos(Bf);
+            y = Bf - M * Math.Tan(Bf) / R * (N * N / 2 - (5 + 3 * t2squa + 10 * n2squa - 4 * n2squa * n2squa - 9 * ee) * N * N * N * N / 24 + (61 + 90 * t2squa + 298 * n2squa + 45 * t2squa * t2squa - 252 * ee - 3 * n2squa * n2squa) * N * N * N * N * N * N / 720);
 
             x = x * 180.0 / Math.PI;
             y = y * 180.0 / Math.PI;
