@@ -74,8 +74,8 @@ namespace CTS
 
         //Bd09ToGcj02  从百度坐标系转高德坐标系 
         // 百度坐标系转火星坐 
-        private const double x_PI = 52.35987755982988; //3.14159265358979324 * 3000.0 / 180.0
-        private const double PI = 3.1415926535897932384626;
+        private const double x_PI = Math.PI * 3000.0 / 180.0;
+        private const double PI = Math.PI;
         /// <summary>
         /// 百度坐标系(BD-09)转火星坐标系(GCJ-02)
         /// :百度——>谷歌、高德
