@@ -23,10 +23,11 @@ namespace CTS.Tests
             AssertSame(xy, GCS2PCS.projection(p, 4548), 1e-9);
             // Without a central meridian the nearest multiple of 3 is taken: 118.4 -> 117.
             var q = new Geodetic(118.4, 35);
-            AssertSame(GaussProjection.project(q, Datum.CGCS2000Datum, 117), GaussProjection.project(q, Datum.CGCS2000Datum), 1e-9);
+            var onMeridian = GaussProjection.project(q, Datum.CGCS2000Datum, 117);
+            AssertSame(onMeridian, GaussProjection.project(q, Datum.CGCS2000Datum), 1e-9);
             // With central meridian 0 the zone is taken from L and written as the easting's prefix, which the inverse reads.
             var auto = GaussProjection.project(q, Datum.CGCS2000Datum, 0);
-            Assert.Equal(39000000 + GaussProjection.project(q, Datum.CGCS2000Datum, 117).X, auto.X, 1e-6);
+            Assert.Equal(39000000 + onMeridian.X, auto.X, 1e-6);
             AssertNear(118.4, 35, GaussProjection.projectInverse(auto, Datum.CGCS2000Datum, 0), 1e-8);
 
             xy = GCS2PCS.Beijing54_Gauss_117(p);

@@ -58,12 +58,12 @@ namespace CTS.Tests
         public void SevenParaFitsRecoverTheParametersOfEachDatumPair()
         {
             var source = Control.Select(p => GeocentricConverter.Geodetic2Geocentric(p, Datum.Wgs84Datum)).ToList();
-            var fit = Calc7Para.GeocentricCalc7Para(source, source.Select(p => Calc7Para.BursaWolf(p, Para)).ToList(), out double rms);
+            var target = source.Select(p => Calc7Para.BursaWolf(p, Para)).ToList();
+            var fit = Calc7Para.GeocentricCalc7Para(source, target, out double rms);
             AssertClose(Para, fit);
             Assert.True(rms < 1e-3);
 
             // The point error takes the Z residual too, here of a height error at one point.
-            var target = source.Select(p => Calc7Para.BursaWolf(p, Para)).ToList();
             target[0].Z += 0.3;
             fit = Calc7Para.GeocentricCalc7Para(source, target, out rms);
             double expected = source.Select(p => Calc7Para.BursaWolf(p, fit)).Select((r, i) => Math.Sqrt(
